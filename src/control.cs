@@ -1,0 +1,138 @@
+using UnityEngine;
+
+[System.Serializable]
+public class control : MonoBehaviour
+{
+
+  public control()
+  {
+  }
+
+  public GameObject bird;
+
+  [System.NonSerialized]
+  public static bool birdisalive;
+  public bool moveForward;
+  public GameObject buttonLeft;
+  public GameObject buttonRight;
+  [System.NonSerialized]
+  public static GameObject buttonPlay;
+  public GameObject helpSignL;
+  public GameObject helpSignR;
+  [System.NonSerialized]
+  public static GameObject bestScoreObject;
+  [System.NonSerialized]
+  public static GameObject scoreObject;
+  [System.NonSerialized]
+  public static int thisTimeScore;
+
+  /// <summary>
+  /// Resets the static state on every scene load, since statics survive the reload done by the play
+  /// button.
+  /// </summary>
+  public virtual   void Start()
+  {
+    birdisalive = true;
+    scoreObject = GameObject.Find("thisGameScore");
+    bestScoreObject = GameObject.Find("bestScore");
+    buttonPlay = GameObject.Find("ButtonPlay");
+    buttonPlay.SetActive(false);
+    // Undoes the zero time scale set on game over, which also persists across a scene reload.
+    Time.timeScale = 1f;
+    thisTimeScore = 0;
+    UpdateScore();
+  }
+
+  public virtual   void Update()
+  {
+    int i;
+    // Always true; the comparisons below are plain boolean tests.
+    bool isTouched = true;
+    if (moveForward == isTouched)
+    {
+      // Moves three units per second only while the left button is held.
+      bird.transform.Translate(Vector3.right * 3 * Time.deltaTime);
+    }
+
+    if (birdisalive == isTouched)
+    {
+      for (i = 0;
+      i < Input.touchCount; i++)
+      {
+        // Each touch is raycast up to 20 units to find which button collider it hit, if any.
+        Ray ray = Camera.main.ScreenPointToRay(new Vector3(Input
+        .touches[i].position.x, Input.touches[i].position.y, 0f));
+        RaycastHit hitInfo = new RaycastHit();
+        Physics.Raycast(ray, out hitInfo, 20f);
+        if (Input.touches[i].phase == TouchPhase.Began)
+        {
+          if (hitInfo.collider == buttonLeft.GetComponent<Collider>())
+          {
+            moveForward = isTouched;
+            if (helpSignL.activeInHierarchy == true)
+            {
+              helpSignL.SetActive(false);
+            }
+
+          }
+
+
+          if (hitInfo.collider == buttonRight.GetComponent<Collider>())
+          {
+            // A jump replaces the vertical velocity outright, so repeated taps never stack height.
+            bird.GetComponent<Rigidbody>().velocity = new Vector3(0f, 4.5f, 0f);
+            if (helpSignR.activeInHierarchy == true)
+            {
+              helpSignR.SetActive(false);
+            }
+
+          }
+
+        }
+
+
+        if (Input.touches[i].phase == TouchPhase.Ended)
+        {
+          if (hitInfo.collider == buttonLeft.GetComponent<Collider>())
+          {
+            moveForward = false;
+          }
+
+
+          // Ending a touch on the play button reloads the first scene, which restarts the game.
+          if (hitInfo.collider == buttonPlay.GetComponent<Collider>())
+          {
+            Application.LoadLevel(0);
+          }
+
+        }
+
+      }
+
+    }
+  }
+
+  /// <summary>
+  /// Refreshes both score labels and saves a new best when this run's score beats it; a missing key
+  /// reads as 0.
+  /// </summary>
+  public static void UpdateScore()
+  {
+    ((TextMesh)scoreObject.GetComponent(typeof(TextMesh))).text = thisTimeScore.ToString();
+    if (thisTimeScore > PlayerPrefs.GetInt("BestScore"))
+    {
+      PlayerPrefs.SetInt("BestScore", thisTimeScore);
+    }
+
+    ((TextMesh)bestScoreObject.GetComponent(typeof(TextMesh))).text = PlayerPrefs.GetInt("BestScore").ToString();
+  }
+
+  public static void SetButtonPlayOn()
+  {
+    buttonPlay.SetActive(true);
+  }
+
+  public virtual   void Main()
+  {
+  }
+}

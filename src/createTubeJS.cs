@@ -1,0 +1,60 @@
+using UnityEngine;
+
+[System.Serializable]
+public class createTubeJS : MonoBehaviour
+{
+
+  public createTubeJS()
+  {
+  }
+
+  public GameObject theTube;
+  public float hasGenerate;
+
+  public virtual   void Start()
+  {
+    // Runs once, so the first tube is placed four units past the starting value.
+    for (int i = 0; i < 1; i++)
+    {
+      hasGenerate = hasGenerate + 4;
+    }
+
+    InvokeRepeating("createTube", 0.1f, 0.2f);
+  }
+
+  public virtual   void Update()
+  {
+  }
+
+  /// <summary>
+  /// Spawns at most one tube per call, and only once the spawner is within 8 units of the last
+  /// tube, e.g. 12 after a tube at 20.
+  /// </summary>
+  public virtual   void createTube()
+  {
+    if (!(transform.position.x > hasGenerate - 8))
+    {
+      return;
+    }
+
+    hasGenerate = hasGenerate + 4;
+
+    float pipeRandom = Random.Range(-1.5f, 1.5f);
+
+    GameObject myObj = (GameObject)Instantiate(theTube, new Vector3(hasGenerate, pipeRandom, 0), Quaternion.identity);
+    Transform myPos = myObj.transform.Find("startSea");
+    float randomPos;
+    // Shifting the child by the negative offset keeps its world height unchanged wherever the tube
+    // lands.
+    randomPos = myPos.transform.position.y - pipeRandom;
+    Vector3 tempVect = myPos.transform.position;
+
+    tempVect.y = randomPos;
+
+    myPos.transform.position = tempVect;
+  }
+
+  public virtual   void Main()
+  {
+  }
+}
