@@ -1,6 +1,5 @@
-// The start: does the engine's part on the stand-in in stubs/UnityEngine. It builds the game's one
-// scene in code (what Unity would load), runs the touches and seconds read from standard input at
-// 60 frames a second and prints what the screen shows after each line.
+// The start: does the engine's part. It builds the scene in code, runs the touches and seconds read
+// from standard input and prints what the screen shows after each line.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -27,7 +26,7 @@ public static class Program
     foreach (var y in new[] { 1.6f, 0, -1.6f })
     {
       var part = Make(y == 0 ? "gap" : "killband", tube, 0, y);
-      part.AddComponent<Collider>().size = new Vector3(0.3f, 1.6f, 1);
+      part.AddComponent<Collider>().size = new(0.3f, 1.6f, 1);
       if (y == 0) part.AddComponent<scoreAdder>();
       else
       {
@@ -36,23 +35,23 @@ public static class Program
       }
     }
 
-    // The scene starts empty: the tube above is a prefab, kept out of it.
+    // The tube is a prefab, kept out of the scene.
     GameObject.scene.Clear();
     var cam = Make("Main Camera", null, 0, 0, -10);
     cam.tag = "MainCamera";
     cam.AddComponent<Camera>();
     var bird = Make("bird", null, 0, 0);
     bird.AddComponent<Rigidbody>();
-    bird.AddComponent<Collider>().size = new Vector3(0.5f, 0.5f, 1);
+    bird.AddComponent<Collider>().size = new(0.5f, 0.5f, 1);
     bird.AddComponent<Animation>();
     bird.AddComponent<ninja>();
     cam.AddComponent<camJS>().bird = bird;
     cam.AddComponent<createTubeJS>().theTube = tube;
     var game = Make("control", null, 0, 0).AddComponent<control>();
     game.bird = bird;
-    game.buttonLeft = Button("ButtonLeft", cam, -3, -2);
-    game.buttonRight = Button("ButtonRight", cam, 3, -2);
-    Button("ButtonPlay", cam, 0, 0);
+    game.buttonLeft = Make("ButtonLeft", cam, -3, -2, 5).AddComponent<Collider>().gameObject;
+    game.buttonRight = Make("ButtonRight", cam, 3, -2, 5).AddComponent<Collider>().gameObject;
+    Make("ButtonPlay", cam, 0, 0, 5).AddComponent<Collider>();
     game.helpSignL = Make("helpSignL", cam, -3, -1, 5);
     game.helpSignR = Make("helpSignR", cam, 3, -1, 5);
     Make("thisGameScore", cam, -3, 2, 5).AddComponent<TextMesh>();
@@ -62,13 +61,13 @@ public static class Program
   public static void Touch(TouchPhase phase, float x, float y)
   {
     Input.touches = new[] { new Touch(new Vector3(x, y, 0), phase) };
-    Engine.Step(1f / 60);
+    Engine.Step();
     Input.touches = new Touch[0];
   }
 
   public static void Run(float seconds)
   {
-    for (int i = 0; i < Math.Round(seconds * 60); i++) Engine.Step(1f / 60);
+    for (int i = 0; i < Math.Round(seconds * 60); i++) Engine.Step();
   }
 
   public static string Screen()
@@ -85,12 +84,5 @@ public static class Program
     g.transform.SetParent(parent?.transform);
     g.transform.localPosition = new Vector3(x, y, z);
     return g;
-  }
-
-  static GameObject Button(string name, GameObject cam, float x, float y)
-  {
-    var button = Make(name, cam, x, y, 5);
-    button.AddComponent<Collider>();
-    return button;
   }
 }

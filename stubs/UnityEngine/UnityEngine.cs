@@ -1,5 +1,4 @@
-// A plain stand-in for Unity, not the engine: just the members that src/ calls and the few that the
-// start in example/ needs to drive it.
+// A plain stand-in for Unity, not the engine: what src/ calls and the start in example/ needs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,12 +8,12 @@ namespace UnityEngine;
 
 public record struct Vector3(float x, float y, float z)
 {
-  public static Vector3 right => new Vector3(1, 0, 0);
-  public static Vector3 forward => new Vector3(0, 0, 1);
+  public static Vector3 right => new(1, 0, 0);
+  public static Vector3 forward => new(0, 0, 1);
   public float sqrMagnitude => x * x + y * y + z * z;
-  public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+  public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
   public static Vector3 operator -(Vector3 a, Vector3 b) => a + b * -1;
-  public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
+  public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
 }
 
 public struct Quaternion
@@ -34,7 +33,6 @@ public static class Time
   public static float deltaTime, time, timeScale = 1;
 }
 
-// Each key is kept in its own file in the working folder.
 public static class PlayerPrefs
 {
   public static int GetInt(string key) => File.Exists("PlayerPrefs." + key) ? int.Parse(File.ReadAllText("PlayerPrefs." + key)) : 0;
@@ -43,7 +41,7 @@ public static class PlayerPrefs
 
 public static class Application
 {
-  // Not Unity's: the start's scene builder, which empties the scene and builds it anew.
+  // Not Unity's: the start's scene builder.
   public static Action load;
   public static void LoadLevel(int index) => load();
 }
@@ -62,21 +60,13 @@ public class Object
 {
   public string name;
 
+  // Children are made at their local positions, then parented.
   public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
   {
-    var copy = Copy(original, null);
+    var copy = new GameObject(original.name);
     copy.transform.position = position;
-    return copy;
-  }
-
-  static GameObject Copy(GameObject original, Transform parent)
-  {
-    var copy = new GameObject(original.name) { tag = original.tag, activeSelf = original.activeSelf };
-    copy.transform.SetParent(parent);
-    copy.transform.localPosition = original.transform.localPosition;
-    copy.transform.eulerAngles = original.transform.eulerAngles;
     foreach (var c in original.components.Skip(1)) copy.Add((Component)c.MemberwiseClone());
-    foreach (var child in original.transform.children) Copy(child.gameObject, copy.transform);
+    foreach (var child in original.transform.children) Instantiate(child.gameObject, child.localPosition, rotation).transform.SetParent(copy.transform);
     return copy;
   }
 
@@ -151,19 +141,21 @@ public class Transform : Component
 public class MonoBehaviour : Component
 {
   internal bool started;
-  public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.invokes.Add((this, methodName, Time.time + time, repeatRate));
+  internal string repeating;
+  internal float next, rate;
+  public void InvokeRepeating(string methodName, float time, float repeatRate) => (repeating, next, rate) = (methodName, Time.time + time, repeatRate);
   public static void print(object message) => Console.WriteLine(message);
 }
 
 public class Collider : Component
 {
-  public Vector3 size = new Vector3(1, 1, 1);
+  public Vector3 size = new(1, 1, 1);
 
-  // Boxes overlap where they do on all three axes; a ray is a box of no width along its path.
+  // A ray is a box of no width along its path.
   public bool Overlaps(Vector3 center, Vector3 box)
   {
     var d = transform.position - center;
-    return Math.Abs(d.x) * 2 <= size.x + Math.Abs(box.x) && Math.Abs(d.y) * 2 <= size.y + Math.Abs(box.y) && Math.Abs(d.z) * 2 <= size.z + Math.Abs(box.z);
+    return Math.Abs(d.x) * 2 <= size.x + box.x && Math.Abs(d.y) * 2 <= size.y + box.y && Math.Abs(d.z) * 2 <= size.z + box.z;
   }
 }
 
@@ -187,7 +179,7 @@ public class Animation : Component
 public record struct Ray(Vector3 origin, Vector3 direction);
 public record struct RaycastHit(Collider collider);
 
-// An 800 x 480 screen, origin bottom left, 100 pixels a unit, centred on the camera, looking along +z.
+// 800 x 480 pixels, 100 a unit, centred on the camera, looking along +z.
 public class Camera : Component
 {
   public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>();
@@ -204,24 +196,20 @@ public static class Physics
   }
 }
 
-// Not Unity's: one frame of the engine's loop, which the start drives.
+// Not Unity's: a frame of the engine's loop, 60 a second.
 public static class Engine
 {
-  internal static List<(MonoBehaviour b, string method, float next, float rate)> invokes = new();
   internal static List<T> Active<T>() => GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 
-  public static void Step(float seconds)
+  public static void Step()
   {
-    Time.deltaTime = seconds * Time.timeScale;
+    Time.deltaTime = Time.timeScale / 60;
     Time.time += Time.deltaTime;
     Starts();
-    invokes.RemoveAll(v => !GameObject.scene.Contains(v.b.gameObject));
-    for (int i = 0; i < invokes.Count; i++)
+    foreach (var b in Active<MonoBehaviour>().Where(b => b.repeating != null && b.next <= Time.time))
     {
-      var v = invokes[i];
-      if (v.next > Time.time) continue;
-      invokes[i] = (v.b, v.method, v.next + v.rate, v.rate);
-      Call(v.b, v.method);
+      b.next += b.rate;
+      Call(b, b.repeating);
     }
 
     foreach (var body in Active<Rigidbody>())
@@ -235,7 +223,7 @@ public static class Engine
     }
 
     foreach (var method in new[] { "Update", "LateUpdate" }) Active<MonoBehaviour>().Where(b => b.started).ToList().ForEach(b => Call(b, method));
-    // A scene loaded during this frame starts before it is shown.
+    // A scene loaded in this frame starts before it is shown.
     Starts();
   }
 
@@ -248,8 +236,5 @@ public static class Engine
     }
   }
 
-  static void Call(MonoBehaviour b, string method, params object[] args)
-  {
-    if (GameObject.scene.Contains(b.gameObject)) b.GetType().GetMethod(method)?.Invoke(b, args);
-  }
+  static void Call(MonoBehaviour b, string method, params object[] args) => b.GetType().GetMethod(method)?.Invoke(b, args);
 }
