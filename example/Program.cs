@@ -1,5 +1,4 @@
-// The start: does the engine's part. It builds the scene in code, runs the touches and seconds read
-// from standard input and prints what the screen shows after each line.
+// The start: does the engine's part, as the README tells.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -13,7 +12,7 @@ public static class Program
     for (string line; (line = Console.ReadLine()) != null; Console.WriteLine(Screen()))
     {
       var words = line.Split(' ');
-      if (words.Length == 3) Touch(Enum.Parse<TouchPhase>(words[0]), float.Parse(words[1]), float.Parse(words[2]));
+      if (words.Length > 1) Touch(Enum.Parse<TouchPhase>(words[0]), float.Parse(words[1]), float.Parse(words[2]), words.Length > 3 ? int.Parse(words[3]) : 0);
       else Run(float.Parse(line));
     }
   }
@@ -58,9 +57,9 @@ public static class Program
     Make("bestScore", cam, 3, 2, 5).AddComponent<TextMesh>();
   }
 
-  public static void Touch(TouchPhase phase, float x, float y)
+  public static void Touch(TouchPhase phase, float x, float y, int finger = 0)
   {
-    Input.touches = new[] { new Touch(new Vector3(x, y, 0), phase) };
+    Input.touches = new[] { new Touch(new Vector3(x, y, 0), phase, finger) };
     Engine.Step();
     Input.touches = new Touch[0];
   }

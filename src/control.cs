@@ -13,6 +13,7 @@ public class control : MonoBehaviour
   [System.NonSerialized]
   public static bool birdisalive;
   public bool moveForward;
+  int leftFinger;
   public GameObject buttonLeft;
   public GameObject buttonRight;
   [System.NonSerialized]
@@ -69,6 +70,7 @@ public class control : MonoBehaviour
           if (hitInfo.collider == buttonLeft.GetComponent<Collider>())
           {
             moveForward = isTouched;
+            leftFinger = Input.touches[i].fingerId;
             if (helpSignL.activeInHierarchy == true)
             {
               helpSignL.SetActive(false);
@@ -91,16 +93,16 @@ public class control : MonoBehaviour
         }
 
 
-        if (Input.touches[i].phase == TouchPhase.Ended)
+        if (Input.touches[i].phase == TouchPhase.Ended || Input.touches[i].phase == TouchPhase.Canceled)
         {
-          if (hitInfo.collider == buttonLeft.GetComponent<Collider>())
+          if (Input.touches[i].fingerId == leftFinger)
           {
             moveForward = false;
           }
 
 
           // Ending a touch on the play button reloads the first scene, which restarts the game.
-          if (hitInfo.collider == buttonPlay.GetComponent<Collider>())
+          if (hitInfo.collider == buttonPlay.GetComponent<Collider>() && Input.touches[i].phase == TouchPhase.Ended)
           {
             Application.LoadLevel(0);
           }

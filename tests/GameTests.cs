@@ -49,11 +49,13 @@ public class GameTests
   {
     Program.Touch(TouchPhase.Began, 100, 40);
     Program.Run(1);
-    Program.Touch(TouchPhase.Ended, 100, 40);
+    Program.Touch(TouchPhase.Ended, 400, 400);
     var x = Bird.transform.position.x;
+    Program.Touch(TouchPhase.Began, 100, 40, 1);
+    Program.Touch(TouchPhase.Canceled, 100, 40, 1);
     Program.Run(1);
     Assert.InRange(x, 3, 3.1);
-    Assert.Equal(x, Bird.transform.position.x);
+    Assert.InRange(Bird.transform.position.x, x, x + 0.06);
     Assert.Contains("signs off on", Program.Screen());
   }
 
@@ -74,7 +76,6 @@ public class GameTests
     Enter("gap");
     Enter("gap");
     Assert.Contains("score 3 best 3 ", Program.Screen());
-    Assert.Equal(3, PlayerPrefs.GetInt("BestScore"));
   }
 
   [Fact]

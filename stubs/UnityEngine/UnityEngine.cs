@@ -46,9 +46,9 @@ public static class Application
   public static void LoadLevel(int index) => load();
 }
 
-public enum TouchPhase { Began, Ended }
+public enum TouchPhase { Began, Ended, Canceled }
 
-public record struct Touch(Vector3 position, TouchPhase phase);
+public record struct Touch(Vector3 position, TouchPhase phase, int fingerId);
 
 public static class Input
 {
@@ -60,7 +60,6 @@ public class Object
 {
   public string name;
 
-  // Children are made at their local positions, then parented.
   public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
   {
     var copy = new GameObject(original.name);
