@@ -20,11 +20,9 @@ public class camJS : MonoBehaviour
   /// </summary>
   public virtual   void LateUpdate()
   {
-    float positionX = bird.transform.position.x;
-
     Vector3 tempVect = transform.position;
 
-    tempVect.x = positionX;
+    tempVect.x = bird.transform.position.x;
 
     transform.position = tempVect;
   }
