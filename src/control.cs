@@ -46,32 +46,27 @@ public class control : MonoBehaviour
 
   public virtual   void Update()
   {
-    int i;
-    // Always true; the comparisons below are plain boolean tests.
-    bool isTouched = true;
-    if (moveForward == isTouched)
+    if (moveForward)
     {
       // Moves three units per second only while the left button is held.
       bird.transform.Translate(Vector3.right * 3 * Time.deltaTime);
     }
 
-    if (birdisalive == isTouched)
+    if (birdisalive)
     {
-      for (i = 0;
-      i < Input.touchCount; i++)
+      for (int i = 0; i < Input.touchCount; i++)
       {
         // Each touch is raycast up to 20 units to find which button collider it hit, if any.
-        Ray ray = Camera.main.ScreenPointToRay(new Vector3(Input
-        .touches[i].position.x, Input.touches[i].position.y, 0f));
+        Ray ray = Camera.main.ScreenPointToRay(Input.touches[i].position);
         RaycastHit hitInfo = new RaycastHit();
         Physics.Raycast(ray, out hitInfo, 20f);
         if (Input.touches[i].phase == TouchPhase.Began)
         {
           if (hitInfo.collider == buttonLeft.GetComponent<Collider>())
           {
-            moveForward = isTouched;
+            moveForward = true;
             leftFinger = Input.touches[i].fingerId;
-            if (helpSignL.activeInHierarchy == true)
+            if (helpSignL.activeInHierarchy)
             {
               helpSignL.SetActive(false);
             }
@@ -83,7 +78,7 @@ public class control : MonoBehaviour
           {
             // A jump replaces the vertical velocity outright, so repeated taps never stack height.
             bird.GetComponent<Rigidbody>().velocity = new Vector3(0f, 4.5f, 0f);
-            if (helpSignR.activeInHierarchy == true)
+            if (helpSignR.activeInHierarchy)
             {
               helpSignR.SetActive(false);
             }
@@ -120,13 +115,13 @@ public class control : MonoBehaviour
   /// </summary>
   public static void UpdateScore()
   {
-    ((TextMesh)scoreObject.GetComponent(typeof(TextMesh))).text = thisTimeScore.ToString();
+    scoreObject.GetComponent<TextMesh>().text = thisTimeScore.ToString();
     if (thisTimeScore > PlayerPrefs.GetInt("BestScore"))
     {
       PlayerPrefs.SetInt("BestScore", thisTimeScore);
     }
 
-    ((TextMesh)bestScoreObject.GetComponent(typeof(TextMesh))).text = PlayerPrefs.GetInt("BestScore").ToString();
+    bestScoreObject.GetComponent<TextMesh>().text = PlayerPrefs.GetInt("BestScore").ToString();
   }
 
   public static void SetButtonPlayOn()

@@ -95,7 +95,6 @@ public class GameObject : Object
   public void SetActive(bool value) => activeSelf = value;
   public T AddComponent<T>() where T : Component, new() => (T)Add(new T());
   public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-  public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
   public static GameObject Find(string name) => scene.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
   public static GameObject FindWithTag(string tag) => scene.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
 
