@@ -13,11 +13,7 @@ public class createTubeJS : MonoBehaviour
 
   public virtual   void Start()
   {
-    // Runs once, so the first tube is placed four units past the starting value.
-    for (int i = 0; i < 1; i++)
-    {
-      hasGenerate = hasGenerate + 4;
-    }
+    hasGenerate = hasGenerate + 4;
 
     InvokeRepeating("createTube", 0.1f, 0.2f);
   }
@@ -41,17 +37,15 @@ public class createTubeJS : MonoBehaviour
 
     float pipeRandom = Random.Range(-1.5f, 1.5f);
 
-    GameObject myObj = (GameObject)Instantiate(theTube, new Vector3(hasGenerate, pipeRandom, 0), Quaternion.identity);
-    Transform myPos = myObj.transform.Find("startSea");
-    float randomPos;
+    GameObject tube = Instantiate(theTube, new Vector3(hasGenerate, pipeRandom, 0), Quaternion.identity);
+    Transform startSea = tube.transform.Find("startSea");
     // Shifting the child by the negative offset keeps its world height unchanged wherever the tube
     // lands.
-    randomPos = myPos.transform.position.y - pipeRandom;
-    Vector3 tempVect = myPos.transform.position;
+    Vector3 tempVect = startSea.position;
 
-    tempVect.y = randomPos;
+    tempVect.y = startSea.position.y - pipeRandom;
 
-    myPos.transform.position = tempVect;
+    startSea.position = tempVect;
   }
 
   public virtual   void Main()
