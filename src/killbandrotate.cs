@@ -20,17 +20,17 @@ public class killbandrotate : MonoBehaviour
   public virtual   void Update()
   {
     // Turns 60 degrees per second in the direction chosen at start; stops when time scale is zero.
-    transform.Rotate(new Vector3(0, 0, covertinttoone()) * Time.deltaTime * 60);
+    transform.Rotate(new Vector3(0, 0, turnDirection()) * Time.deltaTime * 60);
   }
 
   public virtual   bool randomBoolean()
   {
-    return (Random.value < 0.5 ? 0 : 1) == 1;
+    return Random.value >= 0.5;
   }
 
-  public virtual   int covertinttoone()
+  public virtual   int turnDirection()
   {
-    return (rightOrLeft == true ? 1 : -1);
+    return rightOrLeft ? 1 : -1;
   }
 
   public virtual   void Main()
