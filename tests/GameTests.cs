@@ -1,4 +1,4 @@
-// One test a job of shared/jobs.md, then rules they rest on; one class, so none run in parallel.
+// One class, so no two tests run in parallel.
 using System;
 using System.IO;
 using System.Linq;
